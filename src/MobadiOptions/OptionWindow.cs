@@ -62,7 +62,7 @@ namespace Mobadi
                     optEnableBackgroundWorker.Checked = true;
                     optThreads.Enabled = true;
                 }
-                if (ra.GetApplicationSetting(MobadiSystemCore.RegistryActions.RegistryActions.SettingName.BackgroundBufferThreads) >= 1 && ra.GetApplicationSetting(MobadiSystemCore.RegistryActions.RegistryActions.SettingName.BackgroundBufferThreads) <= 10)
+                if (ra.GetApplicationSetting(MobadiSystemCore.RegistryActions.RegistryActions.SettingName.BackgroundBufferThreads) >= 1 && ra.GetApplicationSetting(MobadiSystemCore.RegistryActions.RegistryActions.SettingName.BackgroundBufferThreads) <= 15)
                     optThreads.Value = ra.GetApplicationSetting(MobadiSystemCore.RegistryActions.RegistryActions.SettingName.BackgroundBufferThreads);
 
                 //Camera

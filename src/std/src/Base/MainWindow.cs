@@ -21,6 +21,7 @@ namespace Mobadi
             ra.SetApplicationVersion(globals.ApplicationVersion);
 
             SetApplicationGlobals();
+            CreateHandle();
             StartThreads();
             tw = new ThreadWorker(ra.GetApplicationSetting(RegistryActions.SettingName.SetBacklightIterations));
 
@@ -304,10 +305,12 @@ namespace Mobadi
             // menuItem_Export_CSV
             //
             this.menuItem_Export_CSV.Text = "CSV (*.csv)";
+            this.menuItem_Export_CSV.Click += new System.EventHandler(this.menuItem_Export_CSV_Click);
             //
             // menuItem_Export_Md
             //
             this.menuItem_Export_Md.Text = "Mobadi-Diagram (*.md)";
+            this.menuItem_Export_Md.Click += new System.EventHandler(this.menuItem_Export_Md_Click);
             //
             // BatteryImageBox
             //
@@ -481,9 +484,9 @@ namespace Mobadi
                 {
                     MessageBox.Show(ex.ToString());
                 }
-            }
 
-            Application.Exit();
+                Application.Exit();
+            }
         }
         private void GetNewSettings(Object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -671,6 +674,25 @@ namespace Mobadi
         {
             menuItem_ViewMode_All.Checked = false;
             menuItem_ViewMode_Latest.Checked = true;
+        }
+        private void menuItem_Export_CSV_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.Filter = "CSV (*.csv)|*.csv";
+            if (sfd.ShowDialog() != DialogResult.OK)
+                return;
+
+            System.Text.StringBuilder csv = new System.Text.StringBuilder("percent,volt,temperature,ampere\r\n");
+            for (int i = 0; i < bd.Count; i++)
+                csv.Append(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3}\r\n", bd.percent[i], bd.volt[i], bd.temperatur[i], bd.ampere[i]));
+            System.IO.File.WriteAllText(sfd.FileName, csv.ToString());
+        }
+        private void menuItem_Export_Md_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.Filter = "Mobadi-Diagram (*.md)|*.md";
+            if (sfd.ShowDialog() == DialogResult.OK)
+                StatistikPictureBox.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
         }
     }
 }
