@@ -10,7 +10,7 @@ if [ ! -f "$exe" ] || [ -n "$(find src stubs -newer "$exe" -type f -not -path '*
 fi
 export MOBADI_BATTERY="${MOBADI_BATTERY:-$PWD/stubs/battery.txt}"
 if [ -z "${DISPLAY:-}" ]; then
-  export DISPLAY=:${MOBADI_XVFB_DISPLAY:-99}
+  export DISPLAY=:99
   Xvfb "$DISPLAY" -screen 0 480x640x24 -noreset >/dev/null 2>&1 &
   xvfb=$!
   trap 'kill $xvfb' EXIT

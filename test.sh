@@ -13,7 +13,7 @@ fi
 dotnet build tests/Mobadi.Tests -nologo -v quiet
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 
-export DISPLAY=:${MOBADI_TEST_DISPLAY:-98}
+export DISPLAY=:98
 Xvfb "$DISPLAY" -screen 0 480x640x24 -noreset >/dev/null 2>&1 &
 xvfb=$!
 export HOME=$(mktemp -d)

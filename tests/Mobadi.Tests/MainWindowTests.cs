@@ -187,7 +187,7 @@ public class MainWindowTests
             Assert.Equal(Color.Black, window.BackColor);
             Assert.Equal(Color.Black, Phone.Get<Label>(window, "Information").BackColor);
             Assert.Equal(Color.Black.ToArgb(), Pixel(battery, 262, 2).ToArgb());
-            Assert.Equal(Color.Black.ToArgb(), Pixel(diagram, 5, 130).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), Pixel(diagram, 5, 250).ToArgb());
         }
     }
 
