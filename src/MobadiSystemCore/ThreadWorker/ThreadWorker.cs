@@ -8,7 +8,7 @@ namespace MobadiSystemCore.ThreadWorker
     // Options' "Threads:" when "enable Background-Threads" is on.
     public class ThreadWorker
     {
-        // the running workers, kept for every ThreadWorker: a new one stops those of the last
+        // the running workers, kept for every ThreadWorker: the AbortWorker of a new one also stops those of the last
         private static readonly List<Thread> workers = new List<Thread>();
         private static volatile bool stop;
 
