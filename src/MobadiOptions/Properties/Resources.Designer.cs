@@ -21,10 +21,7 @@ namespace Mobadi.Properties
             get
             {
                 if (_resMgr == null)
-                {
-                    ResourceManager mgr = new ResourceManager("Mobadi.Properties.Resources", typeof (Resources).Assembly);
-                    _resMgr = mgr;
-                }
+                    _resMgr = new ResourceManager("Mobadi.Properties.Resources", typeof(Resources).Assembly);
                 return _resMgr;
             }
         }
