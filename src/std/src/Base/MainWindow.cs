@@ -603,9 +603,9 @@ namespace Mobadi
         }
         private void menuItem_Options_Click(object sender, EventArgs e)
         {
-            OptionWindow f2 = new OptionWindow();
-            f2.Closed += new EventHandler(GetNewSettings);
-            f2.Show();
+            OptionWindow ow = new OptionWindow();
+            ow.Closed += new EventHandler(GetNewSettings);
+            ow.Show();
         }
         private void menuItem_About_Click(object sender, EventArgs e)
         {
